@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Agilent.TMFramework.DataAnalysis
+{
+	/// <summary>
+	/// Dsp exception class.
+	/// </summary>
+	[Serializable]
+	public class DspException : ApplicationException
+	{
+		/// <summary>
+		/// Dsp Exception Constructor
+		/// </summary>
+		/// <param name="message">a message to the exception</param>
+		public DspException(string message) : base(message)
+		{
+		}
+		/// <summary>
+		/// Dsp Exception Constructor
+		/// </summary>
+		/// <param name="message">a message to the exception</param>
+		/// <param name="inner">the inner exception</param>
+		public DspException(string message, Exception inner) : base(message, inner)
+		{
+		}
+		/// <summary>
+		/// Dsp Exception Constructor
+		/// </summary>
+		/// <param name="info">the serialized object data of the exception</param>
+		/// <param name="context">the contextual information about the source or destination</param>
+		protected DspException(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+	}
+}
