@@ -1975,8 +1975,9 @@ namespace Agilent.TMFramework.DataAnalysis
 				output[i] = result[i].Real;
 			}
 
-			// Create an output waveform
-			Waveform outputWaveform = new Waveform(output, startTime, stopTime);
+			// Create an output waveform; stopTime spans the whole record, so the time between
+			// points is stopTime divided by the number of points
+			Waveform outputWaveform = new Waveform(output, startTime, stopTime / output.Length);
 
 			return outputWaveform;
 		}

@@ -79,9 +79,9 @@ private static double GammaCalculation(double x)
 /// </summary>
 private static double Factorial(double input, int start)
 {
-	// Adding 0.5 before the truncating cast rounds non-negative input to the nearest integer: 2.4
-	// becomes 2 and 2.5 becomes 3. Input in (-0.5, 0) also becomes 0 and returns 1.
-	int n = (int) (input + 0.5);
+	// Adding 0.5 and rounding down gives the nearest integer: 2.4 becomes 2, 2.5 becomes 3 and -1
+	// stays -1. Input in [-0.5, 0) becomes 0 and returns 1.
+	int n = (int) System.Math.Floor (input + 0.5);
 	double result = 1.0;
 	if (n == 0)
 	{
