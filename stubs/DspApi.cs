@@ -37,7 +37,7 @@ namespace Agilent.TMFramework.DataAnalysis
 		/// </summary>
 		private static void Fit(DspInput rec, int points)
 		{
-			int width = rec.Complex == 1 ? 2 : 1;
+			int width = Width(rec);
 			if(rec.Alloc < points * width)
 			{
 				double* data = (double*) NativeMemory.AllocZeroed((nuint) (points * width), sizeof(double));
@@ -75,7 +75,7 @@ namespace Agilent.TMFramework.DataAnalysis
 		/// </summary>
 		private static void Reorder(DspInput rec, Func<int, int> source)
 		{
-			int width = rec.Complex == 1 ? 2 : 1;
+			int width = Width(rec);
 			Span<double> data = new Span<double>(rec.Data, rec.Points * width);
 			double[] copy = data.ToArray();
 			for(int j = 0; j < rec.Points; j++)
@@ -99,6 +99,14 @@ namespace Agilent.TMFramework.DataAnalysis
 			return 0;
 		}
 
+		/// <summary>
+		/// The number of doubles that one value takes.
+		/// </summary>
+		private static int Width(DspInput rec)
+		{
+			return rec.Complex == 1 ? 2 : 1;
+		}
+
 		private static double[] Values(DspInput rec)
 		{
 			return new Span<double>(rec.Data, rec.Points).ToArray();
@@ -107,6 +115,16 @@ namespace Agilent.TMFramework.DataAnalysis
 		private static Complex[] ComplexValues(DspInput rec)
 		{
 			return new Span<Complex>(rec.Data, rec.Points).ToArray();
+		}
+
+		/// <summary>
+		/// The complex values in the order of Complex: by magnitude, then phase.
+		/// </summary>
+		private static Complex[] Sorted(DspInput rec)
+		{
+			Complex[] sorted = ComplexValues(rec);
+			Array.Sort(sorted);
+			return sorted;
 		}
 
 		public static void dsp_destroy(DspInput rec)
@@ -154,7 +172,7 @@ namespace Agilent.TMFramework.DataAnalysis
 				scale = 1.0 / MathStatistics.RootMeanSquare(window);
 			}
 			Fit(rec, n);
-			int width = rec.Complex == 1 ? 2 : 1;
+			int width = Width(rec);
 			int offset = n / 2 - m / 2;
 			for(int i = 0; i < n * width; i++)
 			{
@@ -230,7 +248,7 @@ namespace Agilent.TMFramework.DataAnalysis
 		public static int dspi_scale(DspInput rec, double factor)
 		{
 			Fit(rec, rec.Points);
-			for(int i = 0; i < rec.Points * (rec.Complex == 1 ? 2 : 1); i++)
+			for(int i = 0; i < rec.Points * Width(rec); i++)
 			{
 				rec.Data[i] *= factor;
 			}
@@ -306,8 +324,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			{
 				return Result(output, 0, MathStatistics.Median(Values(input)), 0);
 			}
-			Complex[] sorted = ComplexValues(input);
-			Array.Sort(sorted);
+			Complex[] sorted = Sorted(input);
 			int n = sorted.Length;
 			Complex median = ComplexMean(n % 2 == 1 ? new Complex[] { sorted[n / 2] } : new Complex[] { sorted[n / 2 - 1], sorted[n / 2] });
 			return Result(output, 1, median.Real, median.Imaginary);
@@ -333,8 +350,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			{
 				return Result(output, 0, MathStatistics.Minimum(Values(input)), 0);
 			}
-			Complex[] sorted = ComplexValues(input);
-			Array.Sort(sorted);
+			Complex[] sorted = Sorted(input);
 			return Result(output, 1, sorted[0].Real, sorted[0].Imaginary);
 		}
 
@@ -344,8 +360,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			{
 				return Result(output, 0, MathStatistics.Maximum(Values(input)), 0);
 			}
-			Complex[] sorted = ComplexValues(input);
-			Array.Sort(sorted);
+			Complex[] sorted = Sorted(input);
 			return Result(output, 1, sorted[sorted.Length - 1].Real, sorted[sorted.Length - 1].Imaginary);
 		}
 
