@@ -1511,6 +1511,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			DspApi.dsp_destroy(inputObj2);
 			if(success < 0 || success2 < 0 || success3 < 0)
 			{
+				DspApi.dsp_destroy(outputObject);
 				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
 			}
 			// Create an array for the output
@@ -1603,6 +1604,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			DspApi.dsp_destroy(inputObj2);
 			if(success < 0 || success2 < 0 || success3 < 0 || success4 < 0)
 			{
+				DspApi.dsp_destroy(outputObject);
 				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
 			}
 			Complex[] output = new Complex[N];
@@ -1824,55 +1826,55 @@ namespace Agilent.TMFramework.DataAnalysis
 					{
 						success = DspApi.dspi_dft(input, (int) direction);
 					}
+					// Any negative native return value is treated as failure and reported as an invalid
+					// argument.
+					if(success < 0)
+					{
+						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+					}
+			
+					// Scale the result by N for the forward transform and 1/N for the inverse
+					if(direction == FFTDirection.Inverse)
+					{
+						// The inverse is multiplied by 1/N and the forward transform by N, so the two
+						// factors cancel over a forward-then-inverse pass. With 8 points the inverse
+						// factor is 0.125 and the forward factor is 8.
+						success = DspApi.dspi_scale(input, 1.0 / input.Points);
+					}
+					else
+					{
+						// The forward result is multiplied by the point count. A spectrum from this method
+						// is therefore N times larger than one from the native transform alone.
+						success = DspApi.dspi_scale(input, (double) input.Points);
+					}
+					if(success < 0)
+					{
+						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+					}
+					startPoint = 0;
+					// The output range runs from 0 to 1/unitInterval. A sample interval of 0.001 s gives a
+					// stop point of 1000 Hz. Because this is double division, a zero interval gives
+					// infinity instead of an exception.
+					stopPoint = 1 / unitInterval;
+			
+					// Create an array for the output
+					Complex[] output1 = new Complex[input.Points];
+					for (i = 0; i < input.Points; i ++)
+					{
+						// The native buffer holds complex values as interleaved doubles: the real part at
+						// 2*i and the imaginary part at 2*i+1. This relies on Complex being laid out as
+						// two doubles, real first.
+						output1[i].Real = input.Data[2 * i];
+						output1[i].Imaginary = input.Data[2 * i + 1];
+					}
+					// The native object is destroyed only after input.Data has been copied into output1.
+					// Reading Data after this call would use released memory.
+					DspApi.dsp_destroy(input);
+			
+					// Return the result
+					return output1;
 				}
 			}
-			// Any negative native return value is treated as failure and reported as an invalid
-			// argument.
-			if(success < 0)
-			{
-				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
-			}
-			
-			// Scale the result by N for the forward transform and 1/N for the inverse
-			if(direction == FFTDirection.Inverse)
-			{
-				// The inverse is multiplied by 1/N and the forward transform by N, so the two
-				// factors cancel over a forward-then-inverse pass. With 8 points the inverse
-				// factor is 0.125 and the forward factor is 8.
-				success = DspApi.dspi_scale(input, 1.0 / input.Points);
-			}
-			else
-			{
-				// The forward result is multiplied by the point count. A spectrum from this method
-				// is therefore N times larger than one from the native transform alone.
-				success = DspApi.dspi_scale(input, (double) input.Points);
-			}
-			if(success < 0)
-			{
-				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
-			}
-			startPoint = 0;
-			// The output range runs from 0 to 1/unitInterval. A sample interval of 0.001 s gives a
-			// stop point of 1000 Hz. Because this is double division, a zero interval gives
-			// infinity instead of an exception.
-			stopPoint = 1 / unitInterval;
-			
-			// Create an array for the output
-			Complex[] output1 = new Complex[input.Points];
-			for (i = 0; i < input.Points; i ++)
-			{
-				// The native buffer holds complex values as interleaved doubles: the real part at
-				// 2*i and the imaginary part at 2*i+1. This relies on Complex being laid out as
-				// two doubles, real first.
-				output1[i].Real = input.Data[2 * i];
-				output1[i].Imaginary = input.Data[2 * i + 1];
-			}
-			// The native object is destroyed only after input.Data has been copied into output1.
-			// Reading Data after this call would use released memory.
-			DspApi.dsp_destroy(input);
-			
-			// Return the result
-			return output1;
 		}
 
 		/// <summary>
