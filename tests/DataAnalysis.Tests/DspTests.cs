@@ -85,7 +85,7 @@ namespace DataAnalysis.Tests
 		public void WindowOverloadsKeepTheirDataForm()
 		{
 			double[] hann = Shape("Hanning", 8);
-			Near(Shape("Hanning", 8), Dsp.Hanning(new double[] { 1, 1, 1, 1, 1, 1, 1, 1 }));
+			Near(hann, Dsp.Hanning(new double[] { 1, 1, 1, 1, 1, 1, 1, 1 }));
 
 			Complex[] complex = new Complex[8];
 			Complex[] expected = new Complex[8];
