@@ -125,7 +125,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -213,7 +213,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -369,7 +369,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -453,7 +453,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -606,7 +606,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -690,7 +690,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -843,7 +843,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -927,7 +927,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success2 = DspApi.dspi_swap_halves(input);
 					if(success < 0 || success2 < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -1081,7 +1081,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success = DspApi.dspi_window2(input, (int) WindowType.Rectangular, (int) scaleType, windowLength);
 					if(success < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -1164,7 +1164,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					int success = DspApi.dspi_window2(input, (int) WindowType.Rectangular, (int) scaleType, windowLength);
 					if(success < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 				}
 			}
@@ -1501,7 +1501,7 @@ namespace Agilent.TMFramework.DataAnalysis
 						// The FIR filter performs that convolution with inputObj2 as the
 						// coefficients.
 						success2 = DspApi.dspi_rev(inputObj2);
-						success3 = DspApi.dspd_fir(inputObj1, outputObject, inputObj2, (DspInput) null);
+						success3 = DspApi.dspd_fir(inputObj1, outputObject, inputObj2, null);
 					}
 				}
 			}
@@ -1512,7 +1512,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			if(success < 0 || success2 < 0 || success3 < 0)
 			{
 				DspApi.dsp_destroy(outputObject);
-				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+				throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 			}
 			// Create an array for the output
 			double[] output = new double[N];
@@ -1596,7 +1596,7 @@ namespace Agilent.TMFramework.DataAnalysis
 						// For complex data the reversed sequence is also conjugated, which makes
 						// the FIR result a complex cross-correlation.
 						success3 = DspApi.dspi_conj(inputObj2);
-						success4 = DspApi.dspd_fir(inputObj1, outputObject, inputObj2, (DspInput) null);
+						success4 = DspApi.dspd_fir(inputObj1, outputObject, inputObj2, null);
 					}
 				}
 			}
@@ -1605,7 +1605,7 @@ namespace Agilent.TMFramework.DataAnalysis
 			if(success < 0 || success2 < 0 || success3 < 0 || success4 < 0)
 			{
 				DspApi.dsp_destroy(outputObject);
-				throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+				throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 			}
 			Complex[] output = new Complex[N];
 			for(int i = 0; i < N; i++)
@@ -1806,8 +1806,8 @@ namespace Agilent.TMFramework.DataAnalysis
 			input.Complex = 1;
 			
 			// Use the FFT for power-of-2 lengths, otherwise the DFT
-			powerOf2 = (int) System.Math.Ceiling(System.Math.Log((double) points, (double) 2));
-			powerOf2Size = (int) System.Math.Pow((double) 2, (double) powerOf2);
+			powerOf2 = (int) System.Math.Ceiling(System.Math.Log(points, 2));
+			powerOf2Size = (int) System.Math.Pow(2, powerOf2);
 			unsafe
 			{
 				// Pinning keeps the managed array from moving while native code holds input.Data.
@@ -1830,7 +1830,7 @@ namespace Agilent.TMFramework.DataAnalysis
 					// argument.
 					if(success < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 			
 					// Scale the result by N for the forward transform and 1/N for the inverse
@@ -1845,11 +1845,11 @@ namespace Agilent.TMFramework.DataAnalysis
 					{
 						// The forward result is multiplied by the point count. A spectrum from this method
 						// is therefore N times larger than one from the native transform alone.
-						success = DspApi.dspi_scale(input, (double) input.Points);
+						success = DspApi.dspi_scale(input, input.Points);
 					}
 					if(success < 0)
 					{
-						throw new DspException(ResMgr.GetString(("DspEX_InvalidArgument")));
+						throw new DspException(ResMgr.GetString("DspEX_InvalidArgument"));
 					}
 					startPoint = 0;
 					// The output range runs from 0 to 1/unitInterval. A sample interval of 0.001 s gives a
