@@ -1285,10 +1285,8 @@ namespace Agilent.TMFramework.DataAnalysis
 			System.Array.Clear(data2Copy, array2.Length, nPoints - array2.Length);
 
 			// Create some local variables
-			Complex[] fftArray1 = new Complex[nPoints];
-			fftArray1 = Dsp.FFT(data1Copy);
-			Complex[] fftArray2 = new Complex[nPoints];
-			fftArray2 = Dsp.FFT(data2Copy);
+			Complex[] fftArray1 = Dsp.FFT(data1Copy);
+			Complex[] fftArray2 = Dsp.FFT(data2Copy);
 
 			// Get the larger length of the two arrays
 			int length = System.Math.Max(fftArray1.Length, fftArray2.Length);
@@ -1360,11 +1358,9 @@ namespace Agilent.TMFramework.DataAnalysis
 			System.Array.Clear(data2Copy, array2.Length, nPoints - array2.Length);
 
 			// Create some local variables
-			Complex[] fftArray1 = new Complex[nPoints];
 			// data1Copy is already padded to nPoints, so the transform returns nPoints values.
-			fftArray1 = Dsp.FFT(data1Copy);
-			Complex[] fftArray2 = new Complex[nPoints];
-			fftArray2 = Dsp.FFT(data2Copy);
+			Complex[] fftArray1 = Dsp.FFT(data1Copy);
+			Complex[] fftArray2 = Dsp.FFT(data2Copy);
 
 			// Get the larger length of the two arrays
 			length = System.Math.Max(fftArray1.Length, fftArray2.Length);
