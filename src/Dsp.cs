@@ -1854,21 +1854,21 @@ namespace Agilent.TMFramework.DataAnalysis
 					stopPoint = 1 / unitInterval;
 			
 					// Create an array for the output
-					Complex[] output1 = new Complex[input.Points];
+					Complex[] output = new Complex[input.Points];
 					for (i = 0; i < input.Points; i ++)
 					{
 						// The native buffer holds complex values as interleaved doubles: the real part at
 						// 2*i and the imaginary part at 2*i+1. This relies on Complex being laid out as
 						// two doubles, real first.
-						output1[i].Real = input.Data[2 * i];
-						output1[i].Imaginary = input.Data[2 * i + 1];
+						output[i].Real = input.Data[2 * i];
+						output[i].Imaginary = input.Data[2 * i + 1];
 					}
-					// The native object is destroyed only after input.Data has been copied into output1.
+					// The native object is destroyed only after input.Data has been copied into output.
 					// Reading Data after this call would use released memory.
 					DspApi.dsp_destroy(input);
 			
 					// Return the result
-					return output1;
+					return output;
 				}
 			}
 		}
