@@ -167,9 +167,9 @@ public static double Binomial (double a, double b)
 	if (a >= b)
 		{
 		// n - r + 1 is the first factor of n!/(n-r)!, with both arguments rounded as Factorial
-		// rounds them. Example: a = 5, b = 2 gives n = 4, then 4 * 5 / 2! = 10.
-		int n = (int) (a + 0.5) - (int) (b + 0.5) + 1;
-		double factn = Statistics.Factorial (a, n);
+		// rounds them. Example: a = 5, b = 2 gives add = 4, then 4 * 5 / 2! = 10.
+		int add = (int) (a + 0.5) - (int) (b + 0.5) + 1;
+		double factn = Statistics.Factorial (a, add);
 		// A negative b that rounds below zero makes Factorial throw here, after the a >= b check
 		// has passed.
 		double factr = Statistics.Factorial (b);
@@ -521,10 +521,10 @@ public static unsafe double RMS(Complex[] array)
 		throw new StatisticsException ( ResMgr.GetString ("StatisticsEX_Error") );
 		}
 	// RMS of complex input returns a single real value, read as one double.
-	double complex = *(pOutput.Data);
+	double result = *(pOutput.Data);
 	// always destroy every output variable you create
 	DspApi.dsp_destroy (pOutput);
-	return complex;
+	return result;
 	}
 
 /// <summary>
@@ -640,23 +640,23 @@ public static Complex Mode(Complex[] array)
 		throw new System.ArgumentException (szError);
 		}
 
-	Complex[] copybydsps = new Complex[array.Length];
-	array.CopyTo(copybydsps, 0);//make copy of sample so 
+	Complex[] copyarray = new Complex[array.Length];
+	array.CopyTo(copyarray, 0);//make copy of sample so 
 	//not sorting original array.
 
 
-	Complex currmode = copybydsps[0]; //initialize current mode;
+	Complex currmode = copyarray[0]; //initialize current mode;
 	// Sorting is done in place on the copy, so the caller's array keeps its order.
-	System.Array.Sort(copybydsps);
-	int length = copybydsps.Length;
+	System.Array.Sort(copyarray);
+	int length = copyarray.Length;
 	int idx = 0;
 	int maxfreq = 1;
 
 	while(idx < length)
 		{
 		int count = 1;
-		Complex currnum = copybydsps[idx++];
-		while(idx < length && copybydsps[idx] == currnum)
+		Complex currnum = copyarray[idx++];
+		while(idx < length && copyarray[idx] == currnum)
 			{
 			idx++;
 			count++;
